@@ -10,6 +10,7 @@ public static class Example {
 	public static Happy_level level;
 	public static EnemyChasing enemy;
 	public static seen seen;
+	const float frameSeconds = 0.02f;
 
 	static void Main (string[] args) {
 		Build (args.Length > 0 ? int.Parse (args [0]) : 0);
@@ -41,7 +42,7 @@ public static class Example {
 		enemy.speed = 2;
 		seen = foe.AddComponent<seen> ();
 		seen.anim = foe.AddComponent<Animator> ();
-		Engine.Frame (0.02f);
+		Engine.Frame (frameSeconds);
 	}
 
 	public static void Command (string line) {
@@ -54,7 +55,7 @@ public static class Example {
 		} else if (words [0] == "see") {
 			seen.chase = true;
 		} else if (words [0] == "wait") {
-			for (int i = (int) Math.Round (numbers [0] / 0.02f); i > 0; i--) Engine.Frame (0.02f);
+			for (int i = (int) Math.Round (numbers [0] / frameSeconds); i > 0; i--) Engine.Frame (frameSeconds);
 		} else {
 			MethodInfo click = typeof(Happy_level).GetMethod (words [0]);
 			if (click == null) Console.Error.WriteLine ("unknown command: " + line);
@@ -69,7 +70,7 @@ public static class Example {
 			Input.mouseDown = phase == TouchPhase.Began;
 			Input.mouseUp = !Input.mouseDown;
 		}
-		Engine.Frame (0.02f);
+		Engine.Frame (frameSeconds);
 	}
 
 	public static string State () {

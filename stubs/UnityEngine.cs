@@ -8,7 +8,7 @@ using System.Reflection;
 namespace UnityEngine {
 	public class Object {
 		public static Object FindObjectOfType (System.Type type) {
-			return Engine.objects.SelectMany (o => o.components).FirstOrDefault (type.IsInstanceOfType);
+			return Engine.components.FirstOrDefault (type.IsInstanceOfType);
 		}
 	}
 
@@ -133,6 +133,7 @@ namespace UnityEngine {
 	public static class Engine {
 		internal static List<GameObject> objects = new ();
 		static List<IEnumerator> routines = new ();
+		internal static IEnumerable<Component> components { get { return objects.SelectMany (o => o.components); } }
 
 		public static void Clear () {
 			objects.Clear ();
@@ -146,7 +147,7 @@ namespace UnityEngine {
 		public static void Frame (float seconds) {
 			Time.deltaTime = seconds * Time.timeScale;
 			List<IEnumerator> waiting = new List<IEnumerator> (routines);
-			List<MonoBehaviour> behaviours = objects.SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ();
+			List<MonoBehaviour> behaviours = components.OfType<MonoBehaviour> ().ToList ();
 			foreach (MonoBehaviour behaviour in behaviours.Where (b => !b.started)) {
 				behaviour.started = true;
 				Call (behaviour, "Start");
