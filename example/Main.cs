@@ -64,12 +64,11 @@ public static class Example {
 	}
 
 	static void Press (bool touch, TouchPhase phase, float x, float y) {
+		// The mouse reports a touch too, as the engine does by default.
 		if (touch) Input.touches = new Touch[] { new Touch { phase = phase, position = new Vector2 (x, y) } };
-		else {
-			Input.mousePosition = new Vector3 (x, y);
-			Input.mouseDown = phase == TouchPhase.Began;
-			Input.mouseUp = !Input.mouseDown;
-		}
+		Input.mousePosition = new Vector3 (x, y);
+		Input.mouseDown = phase == TouchPhase.Began;
+		Input.mouseUp = !Input.mouseDown;
 		Engine.Frame (frameSeconds);
 	}
 

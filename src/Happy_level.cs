@@ -123,14 +123,14 @@ public class Happy_level : MonoBehaviour {
 
 		GetComponent<AudioSource>().PlayOneShot(button_sound,0.7f);
 		print("mnext");
-		StartCoroutine (next());
+		if (!nextb && !prevb) StartCoroutine (next());
 	}
 
 
 	public void back(){
 		GetComponent<AudioSource>().PlayOneShot(button_sound,0.7f);
 		print ("prev");
-		StartCoroutine (back1());
+		if (!nextb && !prevb) StartCoroutine (back1());
 	}
 	public void Swip(){
 		
@@ -158,10 +158,11 @@ public class Happy_level : MonoBehaviour {
                     print ("swip right swipe");
 				}
 			}
+			return;
 		}
 
 
-		// Mouse drags go through the same test so swipes work in the editor.
+		// With no touch, mouse drags go through the same test so swipes work in the editor.
 		if(Input.GetMouseButtonDown(0)){
 			Fst_touch = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 		}

@@ -42,7 +42,9 @@ public class Jobs {
 		Assert.False (Example.level.hideimg.activeSelf);
 
 		Example.Command ("back");
-		Example.Command ("wait 1.2");
+		Example.Command ("wait 0.4");
+		Example.Command ("Next");
+		Example.Command ("wait 0.8");
 		Assert.Equal (0, PanelX (), 2);
 	}
 
@@ -56,6 +58,7 @@ public class Jobs {
 		Example.Command (swipe);
 		Example.Command ("wait 1.2");
 		Assert.Equal (panelX, PanelX (), 2);
+		Assert.Equal (panelX == 0 ? 0 : 1, Example.level.GetComponent<AudioSource> ().shots.Count);
 	}
 
 	[Fact]
